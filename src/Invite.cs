@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Starts a server on a matching local network, swaps in the two networked babies when a peer
