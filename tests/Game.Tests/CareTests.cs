@@ -171,7 +171,7 @@ public class CareTests
             play.Do("tap Button_Milk", "wait 0.5", "pause");
             string saved = File.ReadAllText(play.PrefsFile);
             Assert.Contains("Milk_Pref\t1", saved);
-            Assert.Matches("Progress_0\tf?[1-9]", saved.Replace("f\tProgress_0", "Progress_0"));
+            Assert.Matches("f\tProgress_0\t[1-9]", saved);
             Assert.Contains("Time_Parse_Year", saved);
             play.Do("tap Button_Milk", "wait 0.5", "key Escape");
             Assert.True(UnityEngine.Host.HasQuit);
