@@ -9,5 +9,6 @@ public class AsteroidsOrientation : MonoBehaviour {
 	}
 	
 	public void RestoreOrientation() {
+		Screen.orientation = ScreenOrientation.Portrait;
 	}
 }
