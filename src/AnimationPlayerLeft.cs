@@ -35,9 +35,8 @@ public class AnimationPlayerLeft : MonoBehaviour {
 			// a second with five textures.
 			frameRate += Time.deltaTime * 22.0f;
 			currentTexture = (int) frameRate;	
-			// Resets on the last index, so the final texture is never shown; a large frame step
-			// past it would index out of range.
-			if (currentTexture == textures.Length - 1){
+			// Resets only after passing the last index, so every texture is shown once per hit.
+			if (currentTexture == textures.Length){
 				hit = false;
 				frameRate = 0.0f;
 				currentTexture = 0;

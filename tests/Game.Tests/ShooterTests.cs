@@ -170,6 +170,16 @@ public class ShooterTests
     }
 
     [Fact]
+    public void RestoringTheOrientationGoesBackToPortrait()
+    {
+        using (var play = Open())
+        {
+            GameObject.Find(AsteroidsValues.MAIN_CAMERA).GetComponent<AsteroidsOrientation>().RestoreOrientation();
+            Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
+        }
+    }
+
+    [Fact]
     public void ReplayStartsTheSceneAgain()
     {
         using (var play = Open())
