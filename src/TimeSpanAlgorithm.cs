@@ -59,6 +59,8 @@ public class TimeSpanAlgorithm : MonoBehaviour
         if (PlayerPrefs.GetInt(FIRST_START) == 0)                                       //если PlayerPrefs не содержит информации о первом запуске
         {
             PlayerPrefs.SetInt(FIRST_START, 1);                                         //установить в PlayerPrefs метку первого захода в игру
+            // The time is kept with the flag, so a reload before any pause or quit finds a date.
+            SaveTimeData();
             return true;                                                                //завершить метод
         }
         return false;                                                                   //завершить метод

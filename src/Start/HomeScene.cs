@@ -287,6 +287,7 @@ public static class HomeScene
     static void NetworkButton(string name, float x, float y, GameObject parent)
     {
         GameObject button = Shape(name, x, y, 0, parent, name.ToLowerInvariant());
+        button.tag = MainPrefs.TAG_NON_WALKABLE;
         button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
         Box(button, 0.3f, 0.3f, 0.1f);
         button.AddComponent<NetworkButton>();

@@ -69,14 +69,7 @@ namespace UnityEngine
         {
             Time.time += Time.deltaTime;
             Network.Poll();
-            foreach (var b in behaviours.ToArray())
-            {
-                if (b.awoken && !b.started && Live(b))
-                {
-                    b.started = true;
-                    Call(b, "Start", null);
-                }
-            }
+            StartPending();
             foreach (var b in behaviours.ToArray()) if (b.started && Live(b)) Call(b, "Update", null);
             foreach (var o in objects.ToArray())
             {
@@ -88,6 +81,19 @@ namespace UnityEngine
             doomed.Clear();
             if (quitRequested) Quit();
             else if (pendingLevel >= 0) SceneManager.LoadScene(pendingLevel);
+        }
+
+        // Start for the scripts that have not started, on active objects.
+        internal static void StartPending()
+        {
+            foreach (var b in behaviours.ToArray())
+            {
+                if (b.awoken && !b.started && Live(b))
+                {
+                    b.started = true;
+                    Call(b, "Start", null);
+                }
+            }
         }
 
         internal static void Quit()
@@ -285,6 +291,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int buildIndex)
         {
             Engine.Clear();
+            Network.SceneLoaded();
             Application.loadedLevel = buildIndex;
             Engine.building = true;
             try
