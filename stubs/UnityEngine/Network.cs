@@ -244,7 +244,7 @@ namespace UnityEngine
             if (value is float f) return "f" + f.ToString("R", c);
             if (value is bool b) return b ? "b1" : "b0";
             if (value is Vector3 v) return "v" + v.x.ToString("R", c) + "," + v.y.ToString("R", c) + "," + v.z.ToString("R", c);
-            return "s" + ((string)value).Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
+            return "s" + PlayerPrefs.Escape((string)value);
         }
 
         static object Decode(string field)
@@ -260,7 +260,7 @@ namespace UnityEngine
                     float[] xyz = rest.Split(',').Select(p => float.Parse(p, c)).ToArray();
                     return new Vector3(xyz[0], xyz[1], xyz[2]);
                 default:
-                    return rest.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
+                    return PlayerPrefs.Unescape(rest);
             }
         }
     }

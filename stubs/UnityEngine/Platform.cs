@@ -67,9 +67,9 @@ namespace UnityEngine
             File.WriteAllLines(path, values.Select(p => p.Value.Key + "\t" + Escape(p.Key) + "\t" + Escape(p.Value.Value)));
         }
 
-        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
+        internal static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
 
-        static string Unescape(string s)
+        internal static string Unescape(string s)
         {
             var b = new StringBuilder();
             for (int i = 0; i < s.Length; i++)
