@@ -114,7 +114,7 @@ public class ShooterTests
     {
         using (var play = Open())
         {
-            play.Pref('i', "asteroid_high_score", "3");
+            PlayerPrefs.SetInt(AsteroidsValues.PREF_HIGH_SCORE, 30);
             Put(play, Ship.asteroids[0]);
             play.Do("wait 0.05");
             Put(play, Ship.asteroids[1], true);
@@ -122,7 +122,8 @@ public class ShooterTests
             Assert.Contains("form_game_over", play.Do("show"));
             Assert.Contains("explosion(Clone)", play.Do("show"));
             Assert.Equal(play.Number("score"), play.Number("game_over_score"));
-            Assert.Equal(Math.Max(3, play.Number("score")), play.Number("game_over_high_score"));
+            Assert.InRange(play.Number("score"), 5, 29);
+            Assert.Equal(30, play.Number("game_over_high_score"));
             Assert.Equal(play.Text("money"), play.Text("game_over_cons_value"));
             Assert.DoesNotContain("ad: interstitial", output);
             Assert.Contains("ad: interstitial", play.Do("wait 0.6"));
