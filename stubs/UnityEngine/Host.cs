@@ -122,7 +122,8 @@ namespace UnityEngine
             Input.delta = delta;
             Input.down = Input.held = true;
             GameObject target = Input.TapTarget();
-            if (target != null && target.GetComponent<Collider>() != null) Engine.Send(target, "OnMouseDown", null);
+            if (target != null && target.GetComponent<Collider>() == null) target = null;
+            if (target) Engine.Send(target, "OnMouseDown", null);
             Step();
             Input.down = false;
             for (int i = 1; i < heldFrames; i++) Step();
