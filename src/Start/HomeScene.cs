@@ -47,8 +47,9 @@ public static class HomeScene
         // The baby.
         var baby = Make(MainPrefs.GAMEOBJECT_BABY, 0, 0, 0);
         baby.AddComponent<NavMeshAgent>().speed = 0.5f;
-        BabyClips(baby.AddComponent<Animation>());
-        Clips(baby.GetComponent<Animation>(), 2, MainPrefs.ANIMATION_MILKING);
+        var animation = baby.AddComponent<Animation>();
+        BabyClips(animation);
+        Clips(animation, 2, MainPrefs.ANIMATION_MILKING);
         baby.AddComponent<AudioSource>();
         var mainBaby = baby.AddComponent<MainBaby>();
         Box(Make(MainPrefs.GAMEOBJECT_BABY_BODY, 0, 0, 0, baby), 0.4f, 0.6f, 0.4f);
@@ -163,9 +164,7 @@ public static class HomeScene
 
     static GameObject Button(string name, float x, float y, GameObject parent)
     {
-        GameObject button = Shape(name, x, y, 0, parent, name.ToLowerInvariant());
-        button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-        Box(button, 0.3f, 0.3f, 0.1f);
+        GameObject button = SceneKit.Button(name, x, y, 0, parent, 0.3f, 0.3f);
         button.AddComponent<ClickEffectButtonAction>();
         return button;
     }
@@ -286,10 +285,8 @@ public static class HomeScene
 
     static void NetworkButton(string name, float x, float y, GameObject parent)
     {
-        GameObject button = Shape(name, x, y, 0, parent, name.ToLowerInvariant());
+        GameObject button = SceneKit.Button(name, x, y, 0, parent, 0.3f, 0.3f);
         button.tag = MainPrefs.TAG_NON_WALKABLE;
-        button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-        Box(button, 0.3f, 0.3f, 0.1f);
         button.AddComponent<NetworkButton>();
     }
 }

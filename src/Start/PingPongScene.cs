@@ -69,9 +69,6 @@ public static class PingPongScene
 
     static void Button(string name, float x, float y, float z, GameObject parent)
     {
-        GameObject button = Shape(name, x, y, z, parent, name.ToLowerInvariant().Replace(' ', '_'));
-        button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-        Box(button, 1, 0.5f, 0.1f);
-        button.AddComponent<SoccerClickEffectButtonAction>();
+        SceneKit.Button(name, x, y, z, parent, 1, 0.5f).AddComponent<SoccerClickEffectButtonAction>();
     }
 }

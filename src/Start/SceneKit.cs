@@ -45,6 +45,15 @@ public static class SceneKit
         return mesh;
     }
 
+    /// <summary>A button: a pressable shape at the small scale its script regrows it to, with a collider.</summary>
+    public static GameObject Button(string name, float x, float y, float z, GameObject parent, float width, float height)
+    {
+        GameObject button = Shape(name, x, y, z, parent, name.ToLowerInvariant().Replace(' ', '_'));
+        button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+        Box(button, width, height, 0.1f);
+        return button;
+    }
+
     public static Collider Box(GameObject o, float sx, float sy, float sz, bool trigger = false)
     {
         var box = o.AddComponent<Collider>();

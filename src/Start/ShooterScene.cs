@@ -64,7 +64,7 @@ public static class ShooterScene
 
         Label(AsteroidsValues.SCORE, -6, 5.5f, -5, null, "0");
         Label(AsteroidsValues.MONEY, 6, 5.5f, -5, null, "0" + AsteroidsValues.DOLLAR);
-        Button(AsteroidsValues.PAUSE, 9, 5.5f, null, false);
+        SceneKit.Button(AsteroidsValues.PAUSE, 9, 5.5f, -5, null, 1, 0.5f);
 
         var startForm = Shape("form_start", 1, 1, -5, null, "form_start");
         Button(AsteroidsValues.BUTTON_START, 0, 0, startForm);
@@ -93,11 +93,8 @@ public static class ShooterScene
         return prefab;
     }
 
-    static void Button(string name, float x, float y, GameObject parent, bool animated = true)
+    static void Button(string name, float x, float y, GameObject parent)
     {
-        GameObject button = Shape(name, x, y, parent == null ? -5 : 0, parent, name);
-        button.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-        Box(button, 1, 0.5f, 0.1f);
-        if (animated) button.AddComponent<AsteroidsButtons>();
+        SceneKit.Button(name, x, y, 0, parent, 1, 0.5f).AddComponent<AsteroidsButtons>();
     }
 }
