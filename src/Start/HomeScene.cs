@@ -39,7 +39,7 @@ public static class HomeScene
         Paint<SkinnedMeshRenderer>(coverlet, "coverlet");
         Box(coverlet, 1, 0.2f, 1);
         var coverletHint = Shape("Coverlet_Hint", -4.2f, 1.6f, 2.3f, null, "hint_coverlet").AddComponent<CoverletHint>();
-        Shape(MainPrefs.GAMEOBJECT_SLEEPING_Z, -4.2f, 1.8f, 2.3f, null, "sleeping_z").AddComponent<SleepingZ>();
+        Shape(MainPrefs.GAMEOBJECT_SLEEPING_Z, 0, 0, 0, Make("Sleeping_Z_Holder", -4.2f, 1.8f, 2.3f), "sleeping_z").AddComponent<SleepingZ>();
         var clickPoint = Shape("Click_Point", 0, -0.42f, 0, null, "click_point").AddComponent<CirclePoint>();
         var magic = Shape("Magic_Effect", 0, 0.5f, 0, null, "magic");
         magic.SetActive(false);

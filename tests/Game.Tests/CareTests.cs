@@ -48,7 +48,8 @@ public class CareTests
         {
             play.Start();
             play.Do("tap Button_Sleep", "wait 12");
-            Assert.Contains("Sleeping_Z active=true", play.Do("show Sleeping_Z"));
+            Match z = Regex.Match(play.Do("show Sleeping_Z"), @"Sleeping_Z active=true position=\(-4\.20, ([0-9.]+), 2\.30\)");
+            Assert.True(z.Success && float.Parse(z.Groups[1].Value, CultureInfo.InvariantCulture) > 1.05f);
             Assert.True(Meter(play, "Progress_3") > 50);
             string screen = play.Do("show");
             Assert.Contains("Coverlet_Hint", screen);
