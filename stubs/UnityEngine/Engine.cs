@@ -76,6 +76,7 @@ namespace UnityEngine
                 if (!o.activeInHierarchy) continue;
                 foreach (var c in o.components.ToArray()) c.Tick(Time.deltaTime);
             }
+            StartPending();
             Collide();
             foreach (var o in doomed.ToArray()) Remove(o);
             doomed.Clear();

@@ -6,9 +6,9 @@ using Xunit;
 public class ShooterTests
 {
     // Opens the shooter from the home scene, as a player would.
-    static Play Open(bool started = true)
+    static Play Open(bool started = true, string seed = "7")
     {
-        Environment.SetEnvironmentVariable("UNITY_SEED", "7");
+        Environment.SetEnvironmentVariable("UNITY_SEED", seed);
         var play = new Play();
         play.Start();
         play.Do("tap Button_Fun", "wait 0.3", "tap Game_1", "wait 0.3");
@@ -197,12 +197,14 @@ public class ShooterTests
     [Fact]
     public void AFixedSeedGivesTheSameGame()
     {
+        // Seed 62 (a penguin day, rockets from 10 s) plays through hits on objects in the frame they are sent in.
         string[] runs = new string[2];
         for (int i = 0; i < 2; i++)
         {
-            using (var play = Open())
+            using (var play = Open(seed: "62"))
             {
-                runs[i] = play.Do("wait 6", "show");
+                runs[i] = play.Do("wait 14", "show");
+                Assert.Equal(53, play.Number("score"));
             }
         }
         Assert.Equal(runs[0], runs[1]);
