@@ -292,7 +292,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int buildIndex)
         {
             Engine.Clear();
-            Network.SceneLoaded();
             Application.loadedLevel = buildIndex;
             Engine.building = true;
             try

@@ -199,11 +199,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Closes every connection and stops serving (the LAN file goes).</summary>
-        internal static void Disconnect()
+        /// <summary>Closes every connection and stops serving (the LAN file and the buffered calls go).</summary>
+        public static void Disconnect()
         {
             foreach (var peer in peers) peer.client.Close();
             peers.Clear();
+            buffered.Clear();
             isClient = false;
             if (listener != null)
             {
@@ -217,11 +218,7 @@ namespace UnityEngine
         {
             Disconnect();
             while (inbox.TryDequeue(out _)) { }
-            buffered.Clear();
         }
-
-        // Buffered calls belong to the scene that made them.
-        internal static void SceneLoaded() { buffered.Clear(); }
 
         internal static void Send(string objectName, string method, RPCMode mode, object[] args)
         {
@@ -267,11 +264,11 @@ namespace UnityEngine
 
     public class NetworkView : Behaviour
     {
-        /// <summary>Calls an [RPC] method here (All, AllBuffered) and on the other game.</summary>
+        /// <summary>Sends an [RPC] call to the other game, then calls it here (All, AllBuffered).</summary>
         public void RPC(string name, RPCMode mode, params object[] args)
         {
-            if (mode == RPCMode.All || mode == RPCMode.AllBuffered) Invoke(name, args);
             Network.Send(gameObject.name, name, mode, args);
+            if (mode == RPCMode.All || mode == RPCMode.AllBuffered) Invoke(name, args);
         }
 
         internal void Invoke(string name, object[] args)
