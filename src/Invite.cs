@@ -98,6 +98,8 @@ public class Invite : MonoBehaviour
     {
         if (connectionEstablished)
         {
+            // The peer is gone, so the call below runs here alone: this side is the one to tell.
+            PlayerPrefs.SetInt(MainPrefs.PREFS_PLAYER_DISCONNECTED, 1);
             SetPlayersOffline();
         }
     }
@@ -106,6 +108,7 @@ public class Invite : MonoBehaviour
     {
         if (connectionEstablished)
         {
+            PlayerPrefs.SetInt(MainPrefs.PREFS_PLAYER_DISCONNECTED, 1);
             SetPlayersOffline();
         }
     }
@@ -207,7 +210,9 @@ public class Invite : MonoBehaviour
 
         //Save prefs & restart game..
         PlayerPrefs.Save();
-        // Reloading the scene restarts networking setup from Start.
+        // Networking is shut down (its buffered calls go with it), so the reloaded scene's Start
+        // sets it up afresh.
+        Network.Disconnect();
         Application.LoadLevel(Application.loadedLevel);
     }
 }

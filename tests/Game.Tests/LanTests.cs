@@ -87,9 +87,9 @@ public sealed class LanTests : IDisposable
 
     static bool Shown(string name) { return GameObject.Find(name) != null; }
 
-    void Join(Play play)
+    void Join(Play play, bool startOther = true)
     {
-        StartOther();
+        if (startOther) StartOther();
         play.Do("tap Button_Invitation", "wait 0.3", "tap Connect_Adress", "wait 0.3", "type 0.10", "tap Button_Invite_Ok", "wait 0.3");
         Until(play, () => Shown(MainPrefs.GAMEOBJECT_BABY_GUEST));
     }
@@ -170,6 +170,18 @@ public sealed class LanTests : IDisposable
             Until(play, () => Other("show").Contains("Error_Text \"Other player disconnected.\""));
             Assert.DoesNotContain("Baby_Host_Shadow", Other("show"));
             Assert.DoesNotContain("Other player disconnected.", play.Do("show"));
+
+            // Both serve afresh: the guest joins again, the host leaves, and its leaving is not
+            // heard again by the next join.
+            Join(play, false);
+            Other("key Escape", "tap Button_Disconnect_Ok", "wait 0.3");
+            Until(play, () => play.Text("Error_Text") == "Other player disconnected.");
+            Join(play, false);
+            Until(play, () => play.Text("Host_Name_Text") == "Baby");
+            Other("wait 0.2");
+            play.Do("wait 0.2");
+            Assert.True(Shown(MainPrefs.GAMEOBJECT_BABY_GUEST));
+            Assert.NotEqual("Other player disconnected.", play.Text("Error_Text"));
         }
     }
 
@@ -183,6 +195,7 @@ public sealed class LanTests : IDisposable
             other.WaitForExit();
             Until(play, () => Shown(MainPrefs.GAMEOBJECT_BABY));
             Assert.False(Shown(MainPrefs.GAMEOBJECT_BABY_GUEST));
+            Assert.Equal("Other player disconnected.", play.Text("Error_Text"));
         }
     }
 }
