@@ -77,7 +77,7 @@ public class MainPrefs : MonoBehaviour {
 	/// <summary>
 	/// Used as the starting money amount.
 	/// </summary>
-	public static readonly int DEFAULT_MONEY_VALUE = 821590;
+	public static readonly int DEFAULT_MONEY_VALUE = 100;
 	public static readonly int DEFAULT_MILK_VALUE = 2;
 	public static readonly int DEFAULT_DIAPER_VALUE = 2;
 	public static readonly string DEFAULT_NAME = "Baby";

@@ -20,9 +20,9 @@ public class StartTests
             Assert.Contains("Form_Daily", screen);
             int gift = play.Number("Daily_Gift_Text");
             Assert.InRange(gift, 100, 149);
-            Assert.Equal(821590 + gift, play.Number("Money_Text"));
+            Assert.Equal(100 + gift, play.Number("Money_Text"));
             play.Do("quit");
-            Assert.Contains("Money_Pref\t" + (821590 + gift), File.ReadAllText(play.PrefsFile));
+            Assert.Contains("Money_Pref\t" + (100 + gift), File.ReadAllText(play.PrefsFile));
         }
     }
 
