@@ -25,8 +25,9 @@ public class AnimationPlayerRight : MonoBehaviour {
 		if (hit == true){
 			frameRate += Time.deltaTime * 22.0f;
 			currentTexture = (int) frameRate;	
-			// Resets only after passing the last index, so every texture is shown once per hit.
-			if (currentTexture == textures.Length){
+			// Resets only after passing the last index, so every texture is shown once per hit; a
+			// slow frame may step more than one past it.
+			if (currentTexture >= textures.Length){
 				hit = false;
 				frameRate = 0.0f;
 				currentTexture = 0;
