@@ -164,8 +164,7 @@ public class BabyMovement : MonoBehaviour {
         }
         else //If we are stopped, get slower, set shadow & play stop animation.
         {
-            // Resetting the timer here matters because Walking only counts it up and never clears
-            // it.
+            // Walking clears the timer only when the baby moves again, so it is reset here too.
             walkTimer = 0f;
             isWalking = false;
             agent.speed = walkDownSpeed;
@@ -203,6 +202,8 @@ public class BabyMovement : MonoBehaviour {
             }
             else //If we are still walking normally play procedural animation
             {
+                // Only one unbroken stop counts towards walkTime.
+                walkTimer = 0f;
                 if (!myAnimation.IsPlaying(MainPrefs.ANIMATION_WALKING + 2) && !myAnimation.IsPlaying(MainPrefs.ANIMATION_WALKING + 0))
                 {
                     PlayAnimation(MainPrefs.ANIMATION_WALKING + 2);
