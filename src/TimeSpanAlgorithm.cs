@@ -76,14 +76,14 @@ public class TimeSpanAlgorithm : MonoBehaviour
     //сохранение текущих временных данных (при паузе или выходе из игры)
     public void SaveTimeData()
     {
-        // DateTime.Now is read six times. Near a boundary, for example 23:59:59, the parts can
-        // come from different moments.
-        SaveThisTime(DateTime.Now.Second,
-                        DateTime.Now.Minute,
-                        DateTime.Now.Hour,
-                        DateTime.Now.Day,
-                        DateTime.Now.Month,
-                        DateTime.Now.Year);
+        // DateTime.Now is read once, so all six parts come from the same moment.
+        DateTime now = DateTime.Now;
+        SaveThisTime(now.Second,
+                        now.Minute,
+                        now.Hour,
+                        now.Day,
+                        now.Month,
+                        now.Year);
     }
 
     //обработка события "выход из игры"
