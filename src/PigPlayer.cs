@@ -216,8 +216,6 @@ public class PigPlayer : MonoBehaviour, Initializer {
 	
 	void InputMouseButtonDownClick() {
 		if(Input.GetMouseButtonUp(AsteroidsValues.CLICK)) {
-			GetComponent<AudioSource>().PlayOneShot(clickSound);
-			
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
