@@ -24,7 +24,7 @@ public class AnimationEnemyShip : MonoBehaviour, Initializer {
 	void Update () {
 		if (player.isGamePaused == false) {
 			DestroyCurrentObj();
-			TranslateBullet ();
+			TranslateShip ();
 			// Firing keeps running while the ship moves, so each ship shoots about 12 bullets in
 			// its 10-second life.
 			Shoot ();
@@ -73,7 +73,7 @@ public class AnimationEnemyShip : MonoBehaviour, Initializer {
 	}
 
 	/* Translate ship to the left */
-	private void TranslateBullet (){
+	private void TranslateShip (){
 		transform.Translate (Vector3.left * Time.deltaTime * SPEED);
 	}
 	

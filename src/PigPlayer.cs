@@ -178,7 +178,7 @@ public class PigPlayer : MonoBehaviour, Initializer {
 		}
 		// Runs outside the pause check so pause and menu taps keep working while paused.
 		CheckForMaxPosition();
-		InputMouseButtonDownClick();
+		InputMouseButtonUpClick();
 		ShowStartAppInterstitial();
 	}
 	
@@ -214,7 +214,7 @@ public class PigPlayer : MonoBehaviour, Initializer {
 		}
 	}
 	
-	void InputMouseButtonDownClick() {
+	void InputMouseButtonUpClick() {
 		if(Input.GetMouseButtonUp(AsteroidsValues.CLICK)) {
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);

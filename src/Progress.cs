@@ -126,9 +126,9 @@ public class Progress : MonoBehaviour
     }
 
     //проверка прогресса на выход за максимально или минимально допустимые значения
-    private void CheckForMaxMinProgress(bool devide)
+    private void CheckForMaxMinProgress(bool checkMin)
     {
-        if(devide)                                                          //если метод вызван для проверки минимально-возможного значения
+        if(checkMin)                                                        //если метод вызван для проверки минимально-возможного значения
         {
             if (progress < minProgress)                                     //если текущий процент вышел за границу минимально возможного
             {

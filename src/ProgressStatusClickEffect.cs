@@ -14,7 +14,7 @@ public class ProgressStatusClickEffect : MonoBehaviour
     public bool showAnim;               //статус "показать анимацию"
     public bool playAnim;               //статус "проиграть анимацию"
 
-    private float alphaDensity = 1000f; //множитель альфа канала
+    private float rotationSpeed = 1000f; //скорость вращения
     private float waitTimer = 0f;       //таймер ожидания
     private float waitLenght = 6;       //длина ожидания таймера
 
@@ -69,8 +69,8 @@ public class ProgressStatusClickEffect : MonoBehaviour
 
         if (showAnim)                           //если активен реальный-режим анимации
         {
-            // alphaDensity is used as a rotation speed here: 1000 degrees per second.
-            transform.Rotate(Vector3.back * Time.deltaTime * alphaDensity);   //вращение текста прогресса в сторону убывания с учетом времени * альфа множитель
+            // Spins at 1000 degrees per second.
+            transform.Rotate(Vector3.back * Time.deltaTime * rotationSpeed);   //вращение текста прогресса в сторону убывания с учетом времени * скорость вращения
 
             newA -= Time.deltaTime;                     //сдвигание на шаг учитывая время
 
