@@ -159,7 +159,7 @@ public class AnimationBall : MonoBehaviour
     private float[] RandomBallPattern()
     {
         // The integer Range excludes 4, so the value is 0 to 3 with equal chance for each pattern.
-        float pattern = UnityEngine.Random.Range(0, 4);
+        int pattern = UnityEngine.Random.Range(0, 4);
 
         if (pattern == 0)
             return pattern1;

@@ -372,7 +372,6 @@ public class MainBaby : MonoBehaviour {
 				hit.collider.GetComponent<ClickEffectButtonAction>().isClicked = true;
 				myAudio.PlayOneShot(click);
 			}else if(!hit.collider.tag.Equals(MainPrefs.TAG_NON_WALKABLE)
-			   && !hit.collider.tag.Equals(MainPrefs.TAG_NON_WALKABLE)
 			   && canMove 
 			   && !isSleeping 
 			   && !isMilking 

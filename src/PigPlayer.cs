@@ -280,7 +280,7 @@ public class PigPlayer : MonoBehaviour, Initializer {
 		
 		textGameOverScore.text = score.ToString();
 		// Also stores a new high score as a side effect.
-		textGameOverHighScore.text = ""+CallculateHighScore().ToString();
+		textGameOverHighScore.text = CallculateHighScore().ToString();
 		textGameOverCoins.text = money.ToString() + AsteroidsValues.DOLLAR;
 	}
 	
